@@ -11,19 +11,19 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.Windows.Interop;
 using ZwDatabaseMgd;
-using ZwSoft.ZwCAD.DatabaseServices;
-using ZwSoft.ZwCAD.Interop.Common;
-using ZwSoft.ZwCAD.ApplicationServices;
-using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
+using EvnoTec.ZaldeLix.DatabaseServices;
+using EvnoTec.ZaldeLix.Interop.Common;
+using EvnoTec.ZaldeLix.ApplicationServices;
+using Application = EvnoTec.ZaldeLix.ApplicationServices.Application;
 
-using ZwSoft.ZwCAD.Colors;
-using ZwSoft.ZwCAD.EditorInput;
-using ZwSoft.ZwCAD.Geometry;
+using EvnoTec.ZaldeLix.Colors;
+using EvnoTec.ZaldeLix.EditorInput;
+using EvnoTec.ZaldeLix.Geometry;
 using ZwRibbonBase;
 using ZwRibbonControls;
-using ZWSoft.Controls.ZwRibbon;
-using Ribbon = ZWSoft.Controls.ZwRibbon.Ribbon;
-using RibbonControl = ZWSoft.Controls.ZwRibbon.RibbonControl;
+using EvnoTec.Controls.ZwRibbon;
+using Ribbon = EvnoTec.Controls.ZwRibbon.Ribbon;
+using RibbonControl = EvnoTec.Controls.ZwRibbon.RibbonControl;
 using ZwHelperClassesCS;
 using ZwRibbonSupport;
 
@@ -31,11 +31,64 @@ namespace ZwRibbonControls
 {
     public partial class CuiRibbon : UserControl,IRibbonUI,IZwWpfMsg
     {
+        private InteropWrapper wrapperObj;
+        private int m_nIncreasedHeight;
+        private bool m_bAppIconCustomized;
+        private ImageSource m_applicationMenu32;
+        private ImageSource m_applicationMenu48;
+        private ImageSource m_applicationMenuCustom32;
+        private ImageSource m_applicationMenuCustom48;
+        private ImageSource m_imageDot;
+
+        public CuiRibbon()
+        {
+            InitializeComponent();
+            wrapperObj = new InteropWrapper();
+            m_applicationMenu32 = RibbonControlResUtil.GetImageSource("ZWRC_APPLICATIONMENU", EnumResourceType.EnumResourcePicture, 32);
+            m_applicationMenu48 = RibbonControlResUtil.GetImageSource("ZWRC_APPLICATIONMENU", EnumResourceType.EnumResourcePicture, 48);
+            m_applicationMenuCustom32 = RibbonControlResUtil.GetImageSource("ZWRC_APPLICATIONMENU_CUSTOM", EnumResourceType.EnumResourcePicture, 32);
+            m_applicationMenuCustom48 = RibbonControlResUtil.GetImageSource("ZWRC_APPLICATIONMENU_CUSTOM", EnumResourceType.EnumResourcePicture, 48);
+            m_imageDot = RibbonControlResUtil.GetImageSource("ZWRC_DOT", EnumResourceType.EnumResourcePicture, 16);
+            ZwWpfHelp.m_MsgCenter.SubscribeMsg(this, MsgType.MSGSETMINIMIZE);
+        }
+
+        private Ribbon Ribbon
+        {
+            get { return _ribbon; }
+        }
+
+        private static List<RibbonTab> GetTabs(Ribbon ribbon)
+        {
+            List<RibbonTab> tabs = new List<RibbonTab>();
+            foreach (object item in ribbon.Items)
+            {
+                RibbonTab tab = item as RibbonTab;
+                if (null != tab)
+                    tabs.Add(tab);
+            }
+            return tabs;
+        }
+
+        /// <summary>
+        /// The contextual tab type of the selected tab; null when no tab or a plain tab is selected.
+        /// </summary>
+        private string GetContextualTabType()
+        {
+            RibbonTab tab = _ribbon.SelectedItem as RibbonTab;
+            return null == tab ? null : tab.ContextualTabGroupHeader as string;
+        }
+
+        public void OnMessage(MsgType nId, object wParam, object lParam)
+        {
+            if (MsgType.MSGSETMINIMIZE == nId)
+                setRibbonDialogBarSize((int)wParam);
+        }
+
         // Summary: Ribbon interface implementation
         public void notifyShowRibbon(bool bShowRibbon)
         {
             bool bIsMenubarOff = false;
-            object sysVarValue = ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("MENUBAR");
+            object sysVarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("MENUBAR");
             if (!bShowRibbon)
             {
                 Ribbon.ZwIsClassic = "classic";
@@ -138,7 +191,7 @@ namespace ZwRibbonControls
             {
                 ratio = System.Windows.Visibility.Visible;
                 height = new GridLength(getIncreasedHeight(), GridUnitType.Pixel);
-                object sysVarValue = ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("MENUBAR");
+                object sysVarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("MENUBAR");
                 // MENUBAR 1 means the menu bar takes the icon's place, so there is no 51 px
                 // offset. A null or 0 value keeps the offset.
                 if (sysVarValue != null && (1 == (short)sysVarValue))
@@ -182,7 +235,7 @@ namespace ZwRibbonControls
         {
             m_nIncreasedHeight = nIncreasedHeight;
             GridLength nIncreasedHeight_ = new GridLength(getIncreasedHeight(), GridUnitType.Pixel);
-            if (!ZwSoft.ZwCAD.ApplicationServices.Utilities.IsRibbonWorkspace())
+            if (!EvnoTec.ZaldeLix.ApplicationServices.Utilities.IsRibbonWorkspace())
             {
                 nIncreasedHeight_ = new GridLength(0, GridUnitType.Pixel);
             }
@@ -204,12 +257,12 @@ namespace ZwRibbonControls
         public void notifyRibbonUIRecreated()
         {
             {
-                object sysVarValue = ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("RIBBONSTATE");
+                object sysVarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("RIBBONSTATE");
                 if (sysVarValue != null)
                 {
                     // Outside a ribbon workspace only a RIBBONSTATE of 1 is acted on, by
                     // collapsing the ribbon elements. A value of 0 leaves them as they are.
-                    if (!ZwSoft.ZwCAD.ApplicationServices.Utilities.IsRibbonWorkspace())
+                    if (!EvnoTec.ZaldeLix.ApplicationServices.Utilities.IsRibbonWorkspace())
                     {
                         if (1 == (short)sysVarValue)
                             notifyShowRibbonElements(false, false);
@@ -217,7 +270,7 @@ namespace ZwRibbonControls
                     else
                         notifyShowRibbon(1 == (short)sysVarValue);
                 }
-                object pTabHide = ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("ZWRIBBONTABHIDE");
+                object pTabHide = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("ZWRIBBONTABHIDE");
                 if (pTabHide != null)
                 {
                     // Any value other than 1 sends 0, which means not minimized.
@@ -266,7 +319,7 @@ namespace ZwRibbonControls
         /// </summary>
         public void setRibbonDialogBarSize(int iZwRibbonTabHideValue)
         {
-            if (!ZwSoft.ZwCAD.ApplicationServices.Utilities.IsRibbonWorkspace())
+            if (!EvnoTec.ZaldeLix.ApplicationServices.Utilities.IsRibbonWorkspace())
             {
                 if (iZwRibbonTabHideValue == 1)
                 {
@@ -406,9 +459,9 @@ namespace ZwRibbonControls
             int iMenuBarVal = 0;
             int iRibbonState = 1;
             int iTabVisible = 0;
-            object sysVarValue = ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("MENUBAR");
-            object sysVarValue1 = ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("RIBBONSTATE");
-            object tab = ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("ZWRIBBONTABHIDE");
+            object sysVarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("MENUBAR");
+            object sysVarValue1 = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("RIBBONSTATE");
+            object tab = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("ZWRIBBONTABHIDE");
             if (sysVarValue != null)
                 iMenuBarVal = (short)sysVarValue;
             if (sysVarValue1 != null)
@@ -486,7 +539,7 @@ namespace ZwRibbonControls
             {
                 if(null != m_ribbonBlockVisibilityStatesButton)
                 {
-                    ZwSoft.ZwCAD.ApplicationServices.VisibilityStateInfo pInfo = ZwSoft.ZwCAD.ApplicationServices.Utilities.GetBEditorVisibilityData();
+                    EvnoTec.ZaldeLix.ApplicationServices.VisibilityStateInfo pInfo = EvnoTec.ZaldeLix.ApplicationServices.Utilities.GetBEditorVisibilityData();
                     m_ribbonBlockVisibilityStatesButton.IsEnabled = pInfo.m_bHasVisibilityParameter;
                     if (pInfo.m_bHasVisibilityParameter && null != m_ribbonBlockVisibilityStatesComboBox)
                     {
@@ -691,6 +744,51 @@ namespace ZwRibbonControls
                 UpdateHatchTabButton();
                 UpdateHatchTabToggleButton();
                 UpdateHatchSplitButton();
+            }
+        }
+
+        private void UpdateHatchTabButton()
+        {
+            if (null != m_ribbonHatchSeparateButton)
+            {
+                m_ribbonHatchSeparateButton.IsEnabled = HatchNet.canSeparate();
+            }
+        }
+
+        private void UpdateHatchTabToggleButton()
+        {
+            if (null != m_ribbonHatchAssociativeToggle)
+            {
+                m_ribbonHatchAssociativeToggle.IsChecked = HatchNet.isAssociative();
+            }
+        }
+
+        private void UpdateHatchSplitButton()
+        {
+            if (null != m_ribbonHatchTypeDropDown && 4 == m_ribbonHatchTypeDropDown.Items.Count)
+            {
+                // Hatch types 0 to 3 map to items 0 to 3; any other type falls back to item 0.
+                int nType = HatchNet.getHatchType();
+                RibbonMenuItem item = m_ribbonHatchTypeDropDown.Items[(nType >= 0 && nType <= 3) ? nType : 0] as RibbonMenuItem;
+                UpdateHatchSplitButtonCurrentValue(m_ribbonHatchTypeDropDown, item);
+                m_ribbonHatchTypeDropDown.Label = item.Header as string;
+                if (null != item.ImageSource)
+                {
+                    m_ribbonHatchTypeDropDown.LargeImageSource = item.ImageSource;
+                }
+            }
+        }
+
+        public void UpdateMtextTabElement()
+        {
+            string strTabType = GetContextualTabType();
+            if (String.IsNullOrEmpty(strTabType))
+                return;
+            if (strTabType == "ZwMtextEditor" || strTabType == "AcMtextEditor")
+            {
+                UpdateMtextSplitButton();
+                UpdateMtextTabButton();
+                UpdateMtextTabToggleButton();
             }
         }
 

@@ -191,6 +191,9 @@ namespace ZwRibbonControls
             m_pop.Closed += new EventHandler(m_pop_Closed);
             m_pop.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(m_pop_PreviewMouseLeftButtonUp);
             m_pop.PreviewKeyDown += new KeyEventHandler(m_pop_PreviewKeyDown);
+            m_pop.MouseDown += new MouseButtonEventHandler(OnMouseButtonDown);
+            // Holding the capture routes a press outside the pop-up to the pop-up itself.
+            Mouse.Capture(m_pop, CaptureMode.SubTree);
            
             // Focus and scrolling are queued at input priority so they run after the pop-up has
             // opened and laid out.
