@@ -555,9 +555,15 @@ namespace ZwRibbonControls
                                 if (!string.IsNullOrEmpty(item))
                                     m_ribbonBlockVisibilityStatesComboBox.Items.Add(item);
                             }
-                            // The index comes straight from the editor data. Empty state names
-                            // were skipped above, so they do not shift the list positions.
-                            m_ribbonBlockVisibilityStatesComboBox.SelectedIndex = pInfo.m_nCurrentState;
+                            // The editor's index counts every state, so the empty names skipped
+                            // above are taken off it to find the current state in the list.
+                            int nCurrentState = pInfo.m_nCurrentState;
+                            for (int i = 0; i < pInfo.m_nCurrentState && i < pInfo.m_listStates.Count; i++)
+                            {
+                                if (string.IsNullOrEmpty(pInfo.m_listStates[i]))
+                                    nCurrentState--;
+                            }
+                            m_ribbonBlockVisibilityStatesComboBox.SelectedIndex = nCurrentState;
                         }
                         else
                         {
