@@ -38,8 +38,8 @@ namespace ZwRibbonControls
 
 
         private void Button_Click(object sender, RoutedEventArgs e)
-        { 
-           
+        {
+            this.RaiseEvent(EnumEvent.DataManageEvent, new ZwWpfEventArgs(null));
         }
 
         public ZwComboBox4TableCellColor()
