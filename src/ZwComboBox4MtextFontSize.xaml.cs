@@ -134,9 +134,9 @@ namespace ZwRibbonControls
                     {
                         tempValue = dValue;
                     }
-                    // Values under 0.00005 count as no input; values from 0.00005 up to below
-                    // 0.0001 are raised to 0.0001, the smallest four-place value.
-                    if (Math.Abs(tempValue) >= 0.00005)
+                    // Values under 0.00005, negative ones included, count as no input; values from
+                    // 0.00005 up to below 0.0001 are raised to 0.0001, the smallest four-place value.
+                    if (tempValue >= 0.00005)
                     {
                         if (Math.Abs(tempValue) < 0.0001)
                         {
@@ -256,12 +256,13 @@ namespace ZwRibbonControls
                         {
                             return;
                         }
-                        // Digits are accepted while the current text still parses as a number.
+                        // Input is accepted while the text it makes still parses as a number.
                         if (e.Text != "." || (decimalnum == 1))
                         {
                             if (!(previewText[0] == '.'))
                             {
-                                if (double.TryParse(temp, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dDigin))
+                                string newText = temp.Remove(editableTextBox.SelectionStart, editableTextBox.SelectionLength).Insert(editableTextBox.SelectionStart, e.Text);
+                                if (double.TryParse(newText, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dDigin))
                                 {
                                     e.Handled = false;
                                     return;
