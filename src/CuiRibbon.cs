@@ -612,7 +612,7 @@ namespace ZwRibbonControls
                     if (type >= 1 && type <= 6)
                     {
                         RibbonMenuItem item = m_ribbonPointCloudColorDropDown.Items[type - 1] as RibbonMenuItem;
-                        UpdateHatchSplitButtonCurrentValue(m_ribbonPointCloudColorDropDown, item);
+                        UpdateSplitButtonCurrentValue(m_ribbonPointCloudColorDropDown, item);
                         m_ribbonPointCloudColorDropDown.Label = item.Header as string;
                         if(null != item.ImageSource)
                         {
@@ -638,7 +638,7 @@ namespace ZwRibbonControls
                     {
                         // Any other value, negative or above 6, falls back to the first item.
                         RibbonMenuItem item = m_ribbonPointCloudColorDropDown.Items[0] as RibbonMenuItem;
-                        UpdateHatchSplitButtonCurrentValue(m_ribbonPointCloudColorDropDown, item);
+                        UpdateSplitButtonCurrentValue(m_ribbonPointCloudColorDropDown, item);
                         m_ribbonPointCloudColorDropDown.Label = item.Header as string;
                         if (null != item.ImageSource)
                         {
@@ -708,7 +708,7 @@ namespace ZwRibbonControls
                                 break;
                         }
                         RibbonMenuItem item = m_ribbonPointCloudBoundaryDropDown.Items[nIndex] as RibbonMenuItem;
-                        UpdateHatchSplitButtonCurrentValue(m_ribbonPointCloudBoundaryDropDown, item);
+                        UpdateSplitButtonCurrentValue(m_ribbonPointCloudBoundaryDropDown, item);
                         if (null != item.ImageSource)
                         {
                             // The small icon is updated only when the item has a large image. In
@@ -776,7 +776,7 @@ namespace ZwRibbonControls
                 // Hatch types 0 to 3 map to items 0 to 3; any other type falls back to item 0.
                 int nType = HatchNet.getHatchType();
                 RibbonMenuItem item = m_ribbonHatchTypeDropDown.Items[(nType >= 0 && nType <= 3) ? nType : 0] as RibbonMenuItem;
-                UpdateHatchSplitButtonCurrentValue(m_ribbonHatchTypeDropDown, item);
+                UpdateSplitButtonCurrentValue(m_ribbonHatchTypeDropDown, item);
                 m_ribbonHatchTypeDropDown.Label = item.Header as string;
                 if (null != item.ImageSource)
                 {
@@ -802,7 +802,7 @@ namespace ZwRibbonControls
         /// Copies the tooltip content and Tag from the chosen item to the split button, so the
         /// button describes and runs the current choice. Does nothing if either argument is null.
         /// </summary>
-        private void UpdateHatchSplitButtonCurrentValue(RibbonSplitButton ribbonSplitBtn, RibbonMenuItem item)
+        private void UpdateSplitButtonCurrentValue(RibbonSplitButton ribbonSplitBtn, RibbonMenuItem item)
         {
             if (null == ribbonSplitBtn || null == item)
                 return;

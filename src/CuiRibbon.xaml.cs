@@ -26,7 +26,7 @@ namespace ZwRibbonControls {
                 // so the item at that index must be a RibbonMenuItem.
                 int attachmentIndex = MtextNet.getCurrentAttachmentType();
                 RibbonMenuItem attachmentItem = m_ribbonMtextAdjustMenu.Items[attachmentIndex] as RibbonMenuItem;
-                UpdateHatchSplitButtonCurrentValue(m_ribbonMtextAdjustMenu, attachmentItem);
+                UpdateSplitButtonCurrentValue(m_ribbonMtextAdjustMenu, attachmentItem);
                 // The split button's label and large image mirror the selected entry. The image is
                 // replaced only when the entry has one, so otherwise the previous image stays.
                 m_ribbonMtextAdjustMenu.Label = (string)attachmentItem.Header;
@@ -156,7 +156,7 @@ namespace ZwRibbonControls {
                 // type 0 selects index 3, type 1 selects index 2 and type 2 selects index 1. Index
                 // 0 is the hidden title entry.
                 RibbonMenuItem columnItem = m_ribbonMtextColumnarMenu.Items[columnCount - columnType - 1] as RibbonMenuItem;
-                UpdateHatchSplitButtonCurrentValue(m_ribbonMtextColumnarMenu, columnItem);
+                UpdateSplitButtonCurrentValue(m_ribbonMtextColumnarMenu, columnItem);
                 m_ribbonMtextColumnarMenu.Label = (string)columnItem.Header;
                 if (columnItem.ImageSource != null) {
                     m_ribbonMtextColumnarMenu.LargeImageSource = columnItem.ImageSource;
@@ -407,7 +407,7 @@ namespace ZwRibbonControls {
                     // The item is dereferenced without a null check, so all four entries must be
                     // RibbonMenuItem.
                     RibbonMenuItem item = m_ribbonSectionTypeDropDown.Items[index] as RibbonMenuItem;
-                    UpdateHatchSplitButtonCurrentValue(m_ribbonSectionTypeDropDown, item);
+                    UpdateSplitButtonCurrentValue(m_ribbonSectionTypeDropDown, item);
                     if (item.ImageSource != null) {
                         // The small image is preferred, and the large image is the fallback.
                         // Nothing changes unless the entry has a large image.
