@@ -176,20 +176,20 @@ namespace ZwRibbonControls
         /// </summary>
         public void notifyShowRibbonElements(bool bRibbonMenuBarVisible, bool bShowRibbonElements)
         {
-            Visibility ratio = System.Windows.Visibility.Visible;
+            Visibility visibility = System.Windows.Visibility.Visible;
             Thickness menuMargin = new Thickness(51, 1, 1, 0);
             // This 20 px default is always replaced by one of the branches below. The visible
             // branch uses the stored increased height instead.
             GridLength height = new GridLength(20, GridUnitType.Pixel);
             if (!bRibbonMenuBarVisible || !bShowRibbonElements)
             {
-                ratio = System.Windows.Visibility.Collapsed;
+                visibility = System.Windows.Visibility.Collapsed;
                 height = new GridLength(0, GridUnitType.Pixel);
                 menuMargin = new Thickness(0, 1, 1, 0);
             }
             else
             {
-                ratio = System.Windows.Visibility.Visible;
+                visibility = System.Windows.Visibility.Visible;
                 height = new GridLength(getIncreasedHeight(), GridUnitType.Pixel);
                 object sysVarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("MENUBAR");
                 // MENUBAR 1 means the menu bar takes the icon's place, so there is no 51 px
@@ -205,11 +205,11 @@ namespace ZwRibbonControls
             }
             if (null != ZwUCHelp.m_pWindowCaptionDockPanel)
             {
-                ZwUCHelp.m_pWindowCaptionDockPanel.Visibility = ratio;
+                ZwUCHelp.m_pWindowCaptionDockPanel.Visibility = visibility;
             }
             if (null != ZwUCHelp.m_pBorderRibbonAppMainIconEx)
             {
-                ZwUCHelp.m_pBorderRibbonAppMainIconEx.Visibility = ratio;
+                ZwUCHelp.m_pBorderRibbonAppMainIconEx.Visibility = visibility;
             }
             if (null != ZwUCHelp.m_pGridRibbonMenu)
             {
@@ -234,10 +234,10 @@ namespace ZwRibbonControls
         public void notifyChangeRibbonTabPosition(int nIncreasedHeight)
         {
             m_nIncreasedHeight = nIncreasedHeight;
-            GridLength nIncreasedHeight_ = new GridLength(getIncreasedHeight(), GridUnitType.Pixel);
+            GridLength rowHeight = new GridLength(getIncreasedHeight(), GridUnitType.Pixel);
             if (!EvnoTec.ZaldeLix.ApplicationServices.Utilities.IsRibbonWorkspace())
             {
-                nIncreasedHeight_ = new GridLength(0, GridUnitType.Pixel);
+                rowHeight = new GridLength(0, GridUnitType.Pixel);
             }
 
             if (null != ZwUCHelp.m_pGridRibbonTemplate && null != ZwUCHelp.m_pGridRibbonTemplate.RowDefinitions && ZwUCHelp.m_pGridRibbonTemplate.RowDefinitions.Count > 0)
@@ -245,7 +245,7 @@ namespace ZwRibbonControls
                 RowDefinition rowDefinition = ZwUCHelp.m_pGridRibbonTemplate.RowDefinitions[0];
                 if (null != rowDefinition)
                 {
-                    rowDefinition.Height = nIncreasedHeight_;
+                    rowDefinition.Height = rowHeight;
                 }
             }
         }
@@ -458,21 +458,21 @@ namespace ZwRibbonControls
         {
             int iMenuBarVal = 0;
             int iRibbonState = 1;
-            int iTabVisible = 0;
-            object sysVarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("MENUBAR");
-            object sysVarValue1 = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("RIBBONSTATE");
-            object tab = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("ZWRIBBONTABHIDE");
-            if (sysVarValue != null)
-                iMenuBarVal = (short)sysVarValue;
-            if (sysVarValue1 != null)
-                iRibbonState = (short)sysVarValue1;
-            if (tab != null)
+            int iTabHide = 0;
+            object menuBarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("MENUBAR");
+            object ribbonStateValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("RIBBONSTATE");
+            object tabHideValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("ZWRIBBONTABHIDE");
+            if (menuBarValue != null)
+                iMenuBarVal = (short)menuBarValue;
+            if (ribbonStateValue != null)
+                iRibbonState = (short)ribbonStateValue;
+            if (tabHideValue != null)
             {
-                iTabVisible = (short)tab;
+                iTabHide = (short)tabHideValue;
             }
             // The two tables differ only in the minimize code. With tabs hidden, "ribbon" uses
             // 0xff02 and "both" uses 0xff05, instead of 0xff01 and 0xff04.
-            if (0 == iTabVisible)
+            if (0 == iTabHide)
             {
                 if (0 == iMenuBarVal && 0 == iRibbonState)
                     minimizeRibbonDialogBar();
@@ -652,7 +652,7 @@ namespace ZwRibbonControls
                     int iStyleType = PointCloudExNet.getCanStylizationType();
                     RibbonMenuItem StylePColor = m_ribbonPointCloudColorDropDown.Items[2] as RibbonMenuItem;
                     RibbonMenuItem StylePPColor = m_ribbonPointCloudColorDropDown.Items[5] as RibbonMenuItem;
-                    RibbonMenuItem StylePropery = m_ribbonPointCloudColorDropDown.Items[4] as RibbonMenuItem;
+                    RibbonMenuItem StyleProperty = m_ribbonPointCloudColorDropDown.Items[4] as RibbonMenuItem;
                     if ((iStyleType & 0x0001) == 0)
                     {
                         StylePColor.IsEnabled = false;
@@ -663,11 +663,11 @@ namespace ZwRibbonControls
                     }
                     if ((iStyleType & 0x0002) == 0)
                     {
-                        StylePropery.IsEnabled = false;
+                        StyleProperty.IsEnabled = false;
                     }
                     else
                     {
-                        StylePropery.IsEnabled = true;
+                        StyleProperty.IsEnabled = true;
                     }
                     if ((iStyleType & 0x0004) == 0)
                     {
