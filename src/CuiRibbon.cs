@@ -88,7 +88,7 @@ namespace ZwRibbonControls
         public void notifyShowRibbon(bool bShowRibbon)
         {
             bool bIsMenubarOff = false;
-            object sysVarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("MENUBAR");
+            object sysVarValue = Application.GetSystemVariable("MENUBAR");
             if (!bShowRibbon)
             {
                 Ribbon.ZwIsClassic = "classic";
@@ -176,22 +176,22 @@ namespace ZwRibbonControls
         /// </summary>
         public void notifyShowRibbonElements(bool bRibbonMenuBarVisible, bool bShowRibbonElements)
         {
-            Visibility visibility = System.Windows.Visibility.Visible;
+            Visibility visibility = Visibility.Visible;
             Thickness menuMargin = new Thickness(51, 1, 1, 0);
             // This 20 px default is always replaced by one of the branches below. The visible
             // branch uses the stored increased height instead.
             GridLength height = new GridLength(20, GridUnitType.Pixel);
             if (!bRibbonMenuBarVisible || !bShowRibbonElements)
             {
-                visibility = System.Windows.Visibility.Collapsed;
+                visibility = Visibility.Collapsed;
                 height = new GridLength(0, GridUnitType.Pixel);
                 menuMargin = new Thickness(0, 1, 1, 0);
             }
             else
             {
-                visibility = System.Windows.Visibility.Visible;
+                visibility = Visibility.Visible;
                 height = new GridLength(getIncreasedHeight(), GridUnitType.Pixel);
-                object sysVarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("MENUBAR");
+                object sysVarValue = Application.GetSystemVariable("MENUBAR");
                 // MENUBAR 1 means the menu bar takes the icon's place, so there is no 51 px
                 // offset. A null or 0 value keeps the offset.
                 if (sysVarValue != null && (1 == (short)sysVarValue))
@@ -257,7 +257,7 @@ namespace ZwRibbonControls
         public void notifyRibbonUIRecreated()
         {
             {
-                object sysVarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("RIBBONSTATE");
+                object sysVarValue = Application.GetSystemVariable("RIBBONSTATE");
                 if (sysVarValue != null)
                 {
                     // Outside a ribbon workspace only a RIBBONSTATE of 1 is acted on, by
@@ -270,7 +270,7 @@ namespace ZwRibbonControls
                     else
                         notifyShowRibbon(1 == (short)sysVarValue);
                 }
-                object pTabHide = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("ZWRIBBONTABHIDE");
+                object pTabHide = Application.GetSystemVariable("ZWRIBBONTABHIDE");
                 if (pTabHide != null)
                 {
                     // Any value other than 1 sends 0, which means not minimized.
@@ -304,7 +304,7 @@ namespace ZwRibbonControls
                 {
                     foreach (RibbonTab item in tabs)
                     {
-                        if (null != item && System.Windows.Visibility.Visible == item.Visibility)
+                        if (null != item && Visibility.Visible == item.Visibility)
                             nCount++;
                     }
                 }
@@ -404,7 +404,7 @@ namespace ZwRibbonControls
                 {
                     // Uses the first Image found in the application menu grid. If the template has
                     // not been applied yet, there is none and nothing changes.
-                    img = FindVisualChild<System.Windows.Controls.Image>(ZwUCHelp.m_pGridRibbonApplicationMenu) as System.Windows.Controls.Image;
+                    img = FindVisualChild<System.Windows.Controls.Image>(ZwUCHelp.m_pGridRibbonApplicationMenu);
                 }
                 if (null != img)
                 {
@@ -459,9 +459,9 @@ namespace ZwRibbonControls
             int iMenuBarVal = 0;
             int iRibbonState = 1;
             int iTabHide = 0;
-            object menuBarValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("MENUBAR");
-            object ribbonStateValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("RIBBONSTATE");
-            object tabHideValue = EvnoTec.ZaldeLix.ApplicationServices.Application.GetSystemVariable("ZWRIBBONTABHIDE");
+            object menuBarValue = Application.GetSystemVariable("MENUBAR");
+            object ribbonStateValue = Application.GetSystemVariable("RIBBONSTATE");
+            object tabHideValue = Application.GetSystemVariable("ZWRIBBONTABHIDE");
             if (menuBarValue != null)
                 iMenuBarVal = (short)menuBarValue;
             if (ribbonStateValue != null)
@@ -622,14 +622,14 @@ namespace ZwRibbonControls
                     else if(type == 0)
                     {
                         RibbonMenuItem item = m_ribbonPointCloudColorDropDown.Items[0] as RibbonMenuItem;
-                        (m_ribbonPointCloudColorDropDown as RibbonMenuButton).ToolTipTitle = RibbonControlResUtil.GetString("ID_RB4412");
-                        (m_ribbonPointCloudColorDropDown as RibbonMenuButton).ToolTipDescription = RibbonControlResUtil.GetString("ID_RB4413");
-                        (m_ribbonPointCloudColorDropDown as RibbonMenuButton).ToolTipFooterTitle = RibbonControlResUtil.GetString("ID_RB1043");
-                        (m_ribbonPointCloudColorDropDown as RibbonMenuButton).ToolTipOpenedEvent = item.ToolTipOpenedEvent;
-                        (m_ribbonPointCloudColorDropDown as RibbonMenuButton).ToolTipClosedEvent = item.ToolTipClosedEvent;
-                        (m_ribbonPointCloudColorDropDown as RibbonMenuButton).ToolTipLoadFooterInfoEvent = null;
-                        (m_ribbonPointCloudColorDropDown as RibbonMenuButton).ToolTipFooterDescription = null;
-                        (m_ribbonPointCloudColorDropDown as RibbonMenuButton).ToolTipFooterImageSource = null;
+                        m_ribbonPointCloudColorDropDown.ToolTipTitle = RibbonControlResUtil.GetString("ID_RB4412");
+                        m_ribbonPointCloudColorDropDown.ToolTipDescription = RibbonControlResUtil.GetString("ID_RB4413");
+                        m_ribbonPointCloudColorDropDown.ToolTipFooterTitle = RibbonControlResUtil.GetString("ID_RB1043");
+                        m_ribbonPointCloudColorDropDown.ToolTipOpenedEvent = item.ToolTipOpenedEvent;
+                        m_ribbonPointCloudColorDropDown.ToolTipClosedEvent = item.ToolTipClosedEvent;
+                        m_ribbonPointCloudColorDropDown.ToolTipLoadFooterInfoEvent = null;
+                        m_ribbonPointCloudColorDropDown.ToolTipFooterDescription = null;
+                        m_ribbonPointCloudColorDropDown.ToolTipFooterImageSource = null;
                         m_ribbonPointCloudColorDropDown.Tag = null;
                         m_ribbonPointCloudColorDropDown.LargeImageSource = RibbonControlResUtil.GetImageSource("ZWRC_POINTCLOUDSTYLIZE_VARIOUS", EnumResourceType.EnumResourcePicture, 32);
                         m_ribbonPointCloudColorDropDown.Label = RibbonControlResUtil.GetString("ID_RB4310");
@@ -686,20 +686,20 @@ namespace ZwRibbonControls
                     if (num == 3)
                     {
                         int nIndex = 0;
-                        ZwRibbonSupport.ZwPointCloudExNet.PointCloudBoundary pointCloudBoundary = PointCloudExNet.getPointCloudBoundary();
+                        ZwPointCloudExNet.PointCloudBoundary pointCloudBoundary = PointCloudExNet.getPointCloudBoundary();
                         switch (pointCloudBoundary)
                         {
-                            case ZwRibbonSupport.ZwPointCloudExNet.PointCloudBoundary.noneBoundary:
+                            case ZwPointCloudExNet.PointCloudBoundary.noneBoundary:
                                 {
                                     nIndex = 2;
                                 }
                                 break;
-                            case ZwRibbonSupport.ZwPointCloudExNet.PointCloudBoundary.frameBoundary:
+                            case ZwPointCloudExNet.PointCloudBoundary.frameBoundary:
                                 {
                                     nIndex = 1;
                                 }
                                 break;
-                            case ZwRibbonSupport.ZwPointCloudExNet.PointCloudBoundary.fittingBoundary:
+                            case ZwPointCloudExNet.PointCloudBoundary.fittingBoundary:
                                 {
                                     nIndex = 0;
                                 }
