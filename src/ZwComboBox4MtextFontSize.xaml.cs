@@ -87,8 +87,8 @@ namespace ZwRibbonControls
                 if (!double.TryParse(editableTextBox.Text, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dValue))
                 {
                     //如果输入非法字符，则使用原来的
-                    double nextTextStyle = MtextNet.textSize();
-                    string str = MtextNet.getStringWithPrecision(nextTextStyle);
+                    double currentTextSize = MtextNet.textSize();
+                    string str = MtextNet.getStringWithPrecision(currentTextSize);
                     SelectedIndex = Items.IndexOf(str);
                     MtextNet.textSizeIndex = SelectedIndex;
                     Utils.SetFocusToDwgView();
@@ -138,7 +138,7 @@ namespace ZwRibbonControls
                     // 0.00005 up to below 0.0001 are raised to 0.0001, the smallest four-place value.
                     if (tempValue >= 0.00005)
                     {
-                        if (Math.Abs(tempValue) < 0.0001)
+                        if (tempValue < 0.0001)
                         {
                             tempValue = 0.0001;
                         }
@@ -155,8 +155,8 @@ namespace ZwRibbonControls
                     else
                     {
                         //如果没有输入直接回车，则使用原来的
-                        double nextTextStyle = MtextNet.textSize();
-                        string str = MtextNet.getStringWithPrecision(nextTextStyle);
+                        double currentTextSize = MtextNet.textSize();
+                        string str = MtextNet.getStringWithPrecision(currentTextSize);
                         SelectedIndex = Items.IndexOf(str);
                         MtextNet.textSizeIndex = SelectedIndex;
                         if (MtextNet.isTextSizeUnless())
@@ -201,7 +201,7 @@ namespace ZwRibbonControls
             //定义一个正则类
             Regex regex = new Regex("^[0-9.]+");
             //测试用户输入是否是数字
-            bool c = regex.IsMatch(e.Text);
+            bool bIsNumeric = regex.IsMatch(e.Text);
 
 
             //处理如输入"0.05"时看到结果为"00.5"
@@ -220,13 +220,13 @@ namespace ZwRibbonControls
                 }
             }
 
-            if (c)//如果用户输入的内容有数字被全选
+            if (bIsNumeric)//如果用户输入的内容有数字被全选
             {
-                double dDigin = 0.0;
+                double dParsed = 0.0;
                 //用户输入的第一个数不能of为'.'
                 if (("." != e.Text) && (editableTextBox.SelectionStart == 0))
                 {
-                    if (double.TryParse(e.Text, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dDigin))
+                    if (double.TryParse(e.Text, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dParsed))
                     {
                         e.Handled = false;
                         return;
@@ -262,7 +262,7 @@ namespace ZwRibbonControls
                             if (!(previewText[0] == '.'))
                             {
                                 string newText = temp.Remove(editableTextBox.SelectionStart, editableTextBox.SelectionLength).Insert(editableTextBox.SelectionStart, e.Text);
-                                if (double.TryParse(newText, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dDigin))
+                                if (double.TryParse(newText, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dParsed))
                                 {
                                     e.Handled = false;
                                     return;
@@ -284,7 +284,7 @@ namespace ZwRibbonControls
                             return;
                         }
 
-                        if (double.TryParse(temp, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dDigin))
+                        if (double.TryParse(temp, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dParsed))
                         {
                             e.Handled = false;
                             return;
@@ -316,10 +316,9 @@ namespace ZwRibbonControls
                 previewText = string.Empty;
             }
         }
-        public void setEditText(string sender)
+        public void setEditText(string text)
         {
-            string str = sender;
-            editableTextBox.Text = str;
+            editableTextBox.Text = text;
         }
         /// <summary>
         /// Paste is cancelled unless the clipboard holds Unicode text that parses as a number.
@@ -334,20 +333,15 @@ namespace ZwRibbonControls
                 return;
             }
 
-            string text = null;
-            object obj = (string)e.SourceDataObject.GetData(DataFormats.UnicodeText);
-            if (obj != null)
-            {
-                text = obj as string;
-            }
+            string text = (string)e.SourceDataObject.GetData(DataFormats.UnicodeText);
 
             if (string.IsNullOrEmpty(text))
             {
                 e.CancelCommand();
                 return;
             }
-            double dDigin = 0.0;
-            if (!double.TryParse(text, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dDigin))
+            double dParsed = 0.0;
+            if (!double.TryParse(text, NumberStyles.Number, CultureInfo.CreateSpecificCulture(""), out dParsed))
             {
 
                 e.CancelCommand();
