@@ -36,7 +36,7 @@ namespace ZwRibbonControls
         bool bSetCurIndex;
         public delegate void CheckMousePoint();
 
-        public delegate void ItemClickHandle(object sender, ZwRibbonBase.ZwWpfEventArgs e);
+        public delegate void ItemClickHandle(object sender, ZwWpfEventArgs e);
 
         public event ItemClickHandle ItemClickEvent;
         public ZwListBox4MtextStyleGallery()
@@ -50,12 +50,12 @@ namespace ZwRibbonControls
             m_TPop = this.Resources["ListBoxTemplate2"] as ControlTemplate;
 
 
-            KeyUp += new KeyEventHandler(HatchGallery_KeyUp);
+            KeyUp += new KeyEventHandler(StyleGallery_KeyUp);
 
-            ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(this, MsgType.ZwWPF_ACTIVE_WRAPPANEL_CHANGED);
+            ZwWpfHelp.m_MsgCenter.SubscribeMsg(this, MsgType.ZwWPF_ACTIVE_WRAPPANEL_CHANGED);
         }
 
-        void HatchGallery_KeyUp(object sender, KeyEventArgs e)
+        void StyleGallery_KeyUp(object sender, KeyEventArgs e)
         {
             KeyHandler(e);
         }
@@ -87,7 +87,7 @@ namespace ZwRibbonControls
                 bSetCurIndex = false;
                 if (ItemClickEvent != null && this.SelectedIndex > -1)
                 {
-                    ItemClickEvent(this, new ZwRibbonBase.ZwWpfEventArgs(null));
+                    ItemClickEvent(this, new ZwWpfEventArgs(null));
                 }
             }
 
@@ -141,11 +141,11 @@ namespace ZwRibbonControls
         {
             base.OnIsKeyboardFocusWithinChanged(e);
 
-            DependencyObject prop = Keyboard.FocusedElement as DependencyObject;
-            if (prop == this)
+            DependencyObject focusedElement = Keyboard.FocusedElement as DependencyObject;
+            if (focusedElement == this)
             { return; }
 
-            if (prop == null || ItemsControl.ItemsControlFromItemContainer(prop) != this)
+            if (focusedElement == null || ItemsControl.ItemsControlFromItemContainer(focusedElement) != this)
             {
                 Close();
             }
@@ -323,7 +323,7 @@ namespace ZwRibbonControls
 
             if (ItemClickEvent != null && this.SelectedIndex > -1)
             {
-                ItemClickEvent(this, new ZwRibbonBase.ZwWpfEventArgs(null));
+                ItemClickEvent(this, new ZwWpfEventArgs(null));
             }
         }
         /// <summary>
