@@ -16,16 +16,12 @@ namespace ZwRibbonControls
 {
     public partial class ZwComboBox4PointCloudExCropState : ComboBoxBase
     {
-        /// <summary>
-        /// Registered names differ from the field names; bindings must use the registered name,
-        /// e.g. "PointCloudCropStateBtnName1".
-        /// </summary>
-        private static DependencyProperty BtnNameProperty =
+        private static DependencyProperty PointCloudCropStateBtnName1Property =
           DependencyProperty.Register("PointCloudCropStateBtnName1",
           typeof(string),
           typeof(ZwComboBox4PointCloudExCropState),
           new FrameworkPropertyMetadata(null));
-        private static DependencyProperty BtnNameProperty2 =
+        private static DependencyProperty PointCloudCropStateBtnName2Property =
          DependencyProperty.Register("PointCloudCropStateBtnName2",
          typeof(string),
          typeof(ZwComboBox4PointCloudExCropState),
@@ -38,30 +34,30 @@ namespace ZwRibbonControls
         DependencyProperty.Register("Btn1IsEnabled",
         typeof(bool),
         typeof(ZwComboBox4PointCloudExCropState),
-        new FrameworkPropertyMetadata((bool)true));
+        new FrameworkPropertyMetadata(true));
 
         private static DependencyProperty Btn2IsEnabledProperty =
         DependencyProperty.Register("Btn2IsEnabled",
         typeof(bool),
         typeof(ZwComboBox4PointCloudExCropState),
-        new FrameworkPropertyMetadata((bool)true));
+        new FrameworkPropertyMetadata(true));
 
 
         public string PointCloudCropStateBtnName1
         {
-            get { return (string)GetValue(BtnNameProperty); }
+            get { return (string)GetValue(PointCloudCropStateBtnName1Property); }
             set
             {
-                this.SetValue(BtnNameProperty, value);
+                this.SetValue(PointCloudCropStateBtnName1Property, value);
 
             }
         }
         public string PointCloudCropStateBtnName2
         {
-            get { return (string)GetValue(BtnNameProperty2); }
+            get { return (string)GetValue(PointCloudCropStateBtnName2Property); }
             set
             {
-                this.SetValue(BtnNameProperty2, value);
+                this.SetValue(PointCloudCropStateBtnName2Property, value);
 
             }
         }
